@@ -182,8 +182,8 @@ namespace JcControl
 
 		private void LoadString()
 		{
-			// Every version type other than Formal gets the trial text.
-			if (_shareware.VersionType != VersionType.Formal)
+			// Every version type other than FullVersion gets the trial text.
+			if (_shareware.VersionType != JalbevoVersionType.FullVersion)
 				tb.Text = string.Format(JcLang.GetString("FormAboutTrial"), Environment.NewLine, _shareware.GetTrialString());
 			else
 				tb.Text = string.Format(JcLang.GetString("FormAboutFormal"), Environment.NewLine, _shareware.Info.Email, string.Empty);

@@ -480,10 +480,12 @@ namespace JcControl
 			{
 				if(_info.LastDate < DateTime.Now)
 				{
-					// Only whole elapsed days are added, and LastDate then moves to now, so the
-					// remainder is dropped. From Monday 10:00 to Wednesday 09:00 adds 1 day.
-					_info.ExpiredCount += (DateTime.Now - _info.LastDate).Days; 
-					_info.LastDate = DateTime.Now; 
+					// Only whole elapsed days are added, and LastDate moves on by those days, so
+					// the remainder counts on the next call. From Monday 10:00 to Wednesday 09:00
+					// adds 1 day and LastDate becomes Tuesday 10:00.
+					int days = (DateTime.Now - _info.LastDate).Days; 
+					_info.ExpiredCount += days; 
+					_info.LastDate = _info.LastDate.AddDays(days); 
 					WriteData(); 
 				}
 			}
@@ -559,8 +561,11 @@ namespace JcControl
 				rk = rk.OpenSubKey(subkey);
 				if(rk != null)
 				{
-					// The per-user value is returned as found, even when missing or empty.
-					return rk.GetValue("BuyURL") as string; 
+					string url = rk.GetValue("BuyURL") as string;
+					if(!string.IsNullOrEmpty(url))
+					{
+						return url;
+					}
 				}
 			}
 			catch

@@ -13,7 +13,7 @@ namespace JcControl
     {
         #region private variable
 
-        private JcShareware _shareware;
+        private JalbevoShareware _shareware;
         #endregion
 
 
@@ -26,7 +26,7 @@ namespace JcControl
 
 
         #region properties
-        public JcShareware Shareware
+        public JalbevoShareware Shareware
         {
             get
             {

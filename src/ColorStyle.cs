@@ -1,0 +1,8 @@
+namespace JcControl
+{
+    public enum ColorStyle
+    {
+        Solid,
+        Gradient
+    }
+}

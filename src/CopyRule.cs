@@ -1,0 +1,9 @@
+namespace JcControl
+{
+    public enum CopyRule
+    {
+        AutoRename,
+        Replace,
+        Skip
+    }
+}
