@@ -33,7 +33,8 @@ namespace JcControl
         }
 
         /// <summary>
-        /// Text is kept in its own field and drawn by OnPaint; setting it repaints immediately.
+        /// Text is kept in its own field and drawn by OnPaint; setting it repaints immediately. It
+        /// starts empty, as Mono cannot create the handle of a control whose Text is null.
         /// </summary>
         [Browsable(true)]
         public override string Text
@@ -45,7 +46,7 @@ namespace JcControl
                 Refresh();
             }
         }
-        private string _text;
+        private string _text = string.Empty;
 
         /// <summary>
         /// TextAlign, the colors, ColorStyle and RoundedCorner do not repaint when set; a change

@@ -32,14 +32,21 @@ public static class Program
                 dialog.Config = Ui.Config("Jc Crash");
                 dialog.DeviceInfo = "device 42";
                 Form main = new Form();
+                bool armed = false;
+                main.Paint += delegate { if (armed) { armed = false; throw new InvalidOperationException("event failure"); } };
                 Ui.Drive(() => Application.Run(main), delegate
                 {
                     if (args[1] == "thread") new Thread(() => { throw new InvalidOperationException("thread failure"); }).Start();
-                    else throw new InvalidOperationException("click failure");
+                    armed = args[1] == "ui";
+                    main.Invalidate();
                 }, delegate (Form report)
                 {
                     Console.WriteLine(Ui.Find<TextBox>(report, "tbReport").Text);
                     Ui.Click(report, args[2] == "ok" ? "btnOk" : "btnCancel");
+                    // The message loop still runs after Cancel when this timer ticks.
+                    System.Windows.Forms.Timer later = new System.Windows.Forms.Timer();
+                    later.Tick += delegate { Console.WriteLine("alive"); Environment.Exit(0); };
+                    later.Start();
                 });
                 break;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using JcControl;
 using Microsoft.Win32;
@@ -15,31 +16,35 @@ using Microsoft.Win32;
 static class Ui
 {
     /// <summary>
-    /// Runs call and answers each window that comes on top with the next step (a window beyond the
-    /// steps is closed). Returns what each window showed: a message box's text, else the form's type.
+    /// Runs call and answers each window that comes on top with the next step, on the window's
+    /// thread (a window beyond the steps is closed). Returns what each window showed: a message box's text, else the form's type.
     /// </summary>
     public static List<string> Drive(Action call, params Action<Form>[] steps)
     {
         List<string> seen = new List<string>();
-        Form last = null;
-        int next = 0;
-        Stopwatch clock = Stopwatch.StartNew();
-        Timer timer = new Timer();
-        timer.Interval = 50;
-        timer.Tick += delegate
+        bool done = false;
+        Thread watcher = new Thread(delegate ()
         {
-            Form top = Application.OpenForms.Count > 0 ? Application.OpenForms[Application.OpenForms.Count - 1] : null;
-            if (top != null && clock.Elapsed.TotalSeconds > 30) top.Close();
-            if (top == null || top == last || !top.Visible) return;
-            last = top;
-            FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-            seen.Add(text != null ? (string)text.GetValue(top) : top.GetType().Name);
-            Action<Form> step = next < steps.Length ? steps[next++] : Close;
-            top.BeginInvoke(new Action(() => step(top)));
-        };
-        timer.Start();
+            Form last = null;
+            int next = 0;
+            Stopwatch clock = Stopwatch.StartNew();
+            for (; !done; Thread.Sleep(50))
+            {
+                FormCollection forms = Application.OpenForms;
+                Form top = forms.Count > 0 ? forms[forms.Count - 1] : null;
+                if (top == null || !top.IsHandleCreated) continue;
+                if (clock.Elapsed.TotalSeconds > 30) top.BeginInvoke(new Action(top.Close));
+                if (top == last || !top.Visible) continue;
+                last = top;
+                FieldInfo text = top.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                seen.Add(text != null ? (string)text.GetValue(top) : top.GetType().Name);
+                Action<Form> step = next < steps.Length ? steps[next++] : Close;
+                top.BeginInvoke(new Action(() => step(top)));
+            }
+        });
+        watcher.Start();
         try { call(); }
-        finally { timer.Dispose(); }
+        finally { done = true; watcher.Join(); }
         return seen;
     }
 
@@ -50,7 +55,7 @@ static class Ui
         while (clock.Elapsed.TotalSeconds < seconds)
         {
             Application.DoEvents();
-            System.Threading.Thread.Sleep(20);
+            Thread.Sleep(20);
         }
     }
 
