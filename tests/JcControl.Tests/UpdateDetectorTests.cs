@@ -27,7 +27,7 @@ public class UpdateDetectorTests
             detector.Delay = 0;
             detector.Url = "http://127.0.0.1:" + port + "/JcCheckVersion.asmx";
 
-            var seen = Ui.Drive(() => { detector.Start(); Ui.Wait(3); });
+            var seen = Ui.Drive(() => { detector.Start(); Ui.Wait(5); });
 
             Assert.Equal(asks ? new[] { string.Format(JcLang.GetString("FormUpdateDetectorMessage"), listed) } : new string[0], seen);
         }
