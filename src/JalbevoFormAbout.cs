@@ -44,7 +44,7 @@ namespace JcControl
 						| System.Windows.Forms.AnchorStyles.Right)));
 			this.lblProduct.Location = new System.Drawing.Point(12, 87);
 			this.lblProduct.Name = "lblProduct";
-			this.lblProduct.Size = new System.Drawing.Size(307, 26);
+			this.lblProduct.Size = new System.Drawing.Size(307, 32);
 			this.lblProduct.TabIndex = 0;
 			// 
 			// tb

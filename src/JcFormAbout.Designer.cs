@@ -32,7 +32,7 @@ namespace JcControl
             | System.Windows.Forms.AnchorStyles.Right)));
             this.lblProduct.Location = new System.Drawing.Point(16, 16);
             this.lblProduct.Name = "lblProduct";
-            this.lblProduct.Size = new System.Drawing.Size(275, 26);
+            this.lblProduct.Size = new System.Drawing.Size(275, 32);
             this.lblProduct.TabIndex = 0;
             // 
             // tb

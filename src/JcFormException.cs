@@ -31,7 +31,6 @@ namespace JcControl
             report.AppendLine(exception.ToString());
             report.AppendLine(deviceInfo);
             tbReport.Text = report.ToString();
-            JcUtility.Log(tbReport.Text);
         }
 
         protected override void Dispose(bool disposing)
