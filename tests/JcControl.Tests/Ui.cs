@@ -17,21 +17,23 @@ static class Ui
 {
     /// <summary>
     /// Runs call and answers each window that comes on top with the next step, on the window's
-    /// thread (a window beyond the steps is closed). Returns what each window showed: a message box's text, else the form's type.
+    /// thread (a window beyond the steps is closed). Returns what each window showed: a message
+    /// box's text, else the form's type.
     /// </summary>
     public static List<string> Drive(Action call, params Action<Form>[] steps)
     {
         List<string> seen = new List<string>();
-        bool done = false;
+        bool[] done = { false };
         Thread watcher = new Thread(delegate ()
         {
             Form last = null;
             int next = 0;
             Stopwatch clock = Stopwatch.StartNew();
-            for (; !done; Thread.Sleep(50))
+            for (; !Volatile.Read(ref done[0]); Thread.Sleep(50))
             {
-                FormCollection forms = Application.OpenForms;
-                Form top = forms.Count > 0 ? forms[forms.Count - 1] : null;
+                Form top = null;
+                try { top = Application.OpenForms[Application.OpenForms.Count - 1]; }
+                catch (ArgumentOutOfRangeException) { } // none open, or one closed meanwhile
                 if (top == null || !top.IsHandleCreated) continue;
                 if (clock.Elapsed.TotalSeconds > 30) top.BeginInvoke(new Action(top.Close));
                 if (top == last || !top.Visible) continue;
@@ -44,7 +46,7 @@ static class Ui
         });
         watcher.Start();
         try { call(); }
-        finally { done = true; watcher.Join(); }
+        finally { Volatile.Write(ref done[0], true); watcher.Join(); }
         return seen;
     }
 
