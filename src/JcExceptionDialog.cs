@@ -36,7 +36,7 @@ namespace JcControl
 
         /// <summary>
         /// Attaches to process-wide events; each constructed instance adds its own pair of
-        /// handlers.
+        /// handlers, which Dispose removes.
         /// </summary>
         public JcExceptionDialog()
         {
@@ -63,6 +63,8 @@ namespace JcControl
             {
                 components.Dispose();
             }
+            Application.ThreadException -= new ThreadExceptionEventHandler(Application_ThreadException);
+            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(CurrentDomain_UnhandledException);
             base.Dispose(disposing);
         }
 

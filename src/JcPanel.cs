@@ -145,8 +145,12 @@ namespace JcControl
         protected override void OnPaint(PaintEventArgs pe)
         {
             // The window region is rebuilt on every paint so the clip shape follows the current
-            // size, Dock and RoundedCorner, with a corner value of 5.
-            this.Region = new Region(GetBorderPath(new Rectangle(0, 0, this.Width, this.Height), 5));
+            // size, Dock and RoundedCorner, with a corner value of 5. The region it replaces is
+            // released.
+            Region oldRegion = this.Region;
+            using (GraphicsPath borderPath = GetBorderPath(new Rectangle(0, 0, this.Width, this.Height), 5))
+                this.Region = new Region(borderPath);
+            if (oldRegion != null) oldRegion.Dispose();
 
             // With a background image the framework has already painted it. base.OnPaint then
             // raises the Paint event, which the fill branch below does not.
@@ -182,7 +186,9 @@ namespace JcControl
             Rectangle clientRectangle = new Rectangle(ClientRectangle.X + Padding.Left, ClientRectangle.Y + Padding.Top,
                 ClientRectangle.Width - Padding.Left - Padding.Right, ClientRectangle.Height - Padding.Top - Padding.Bottom);
 
-            pe.Graphics.DrawString(_text ,Font, new SolidBrush(ForeColor), clientRectangle, stringFormat);
+            using (Brush textBrush = new SolidBrush(ForeColor))
+                pe.Graphics.DrawString(_text ,Font, textBrush, clientRectangle, stringFormat);
+            stringFormat.Dispose();
 
             // The image is drawn after the text, so it covers any text it overlaps. It is drawn at
             // its native size without scaling.

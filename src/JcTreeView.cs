@@ -110,7 +110,7 @@ namespace JcControl
 			// an image. With X 0, Indent 19 and level 2, indent is 42 and the text starts at 54,
 			// or 70 with an image.
 			Rectangle nodeRect = new Rectangle(indent + 12, e.Bounds.Top + 1, e.Bounds.Width, e.Bounds.Height);
-			if (this.ImageList != null && e.Node.ImageIndex != -1)
+			if (this.ImageList != null && (e.Node.ImageIndex != -1 || !string.IsNullOrEmpty(e.Node.ImageKey)))
 				nodeRect = new Rectangle(indent + 12 + 16, e.Bounds.Top + 1, e.Bounds.Width, e.Bounds.Height);
 
 			// anti-aliasing
@@ -124,13 +124,13 @@ namespace JcControl
 				foreColor = Color.White;
 				if (this.Focused)
 				{
-					LinearGradientBrush b = new LinearGradientBrush(e.Bounds, JcUtility.TreeViewSelectBeginColor, JcUtility.TreeViewSelectEndColor, LinearGradientMode.Vertical);
-					e.Graphics.FillRectangle(b, e.Bounds);
+					using (LinearGradientBrush b = new LinearGradientBrush(e.Bounds, JcUtility.TreeViewSelectBeginColor, JcUtility.TreeViewSelectEndColor, LinearGradientMode.Vertical))
+						e.Graphics.FillRectangle(b, e.Bounds);
 				}
 				else
 				{
-					LinearGradientBrush b = new LinearGradientBrush(e.Bounds, JcUtility.TreeViewSelectUnfocusedBeginColor, JcUtility.TreeViewSelectUnfocusedEndColor, LinearGradientMode.Vertical);
-					e.Graphics.FillRectangle(b, e.Bounds);
+					using (LinearGradientBrush b = new LinearGradientBrush(e.Bounds, JcUtility.TreeViewSelectUnfocusedBeginColor, JcUtility.TreeViewSelectUnfocusedEndColor, LinearGradientMode.Vertical))
+						e.Graphics.FillRectangle(b, e.Bounds);
 				}
 
 				// Root headings, unless NormalRoot is set, are drawn bold. A shadow copy is drawn
@@ -140,24 +140,32 @@ namespace JcControl
 					font = new Font(font, FontStyle.Bold);
 					foreColor = JcUtility.LightShadowColor;
 					nodeRect.Offset(0, 1);
-					e.Graphics.DrawString(e.Node.Text, font, new SolidBrush(JcUtility.DarkShadowColor), nodeRect, str);
+					using (SolidBrush shadow = new SolidBrush(JcUtility.DarkShadowColor))
+						e.Graphics.DrawString(e.Node.Text, font, shadow, nodeRect, str);
 					nodeRect.Offset(0, -1);
 				}
 			}
 			else
 			{
-				e.Graphics.FillRectangle(new SolidBrush(this.BackColor), e.Bounds);
+				using (SolidBrush back = new SolidBrush(this.BackColor))
+					e.Graphics.FillRectangle(back, e.Bounds);
 				if (e.Node.Level == 0 && !this._normalRoot)
 				{
 					font = new Font(font, FontStyle.Bold);
 					foreColor = JcUtility.DarkShadowColor;
 					nodeRect.Offset(0, 1);
-					e.Graphics.DrawString(e.Node.Text, font, new SolidBrush(JcUtility.LightShadowColor), nodeRect, str);
+					using (SolidBrush shadow = new SolidBrush(JcUtility.LightShadowColor))
+						e.Graphics.DrawString(e.Node.Text, font, shadow, nodeRect, str);
 					nodeRect.Offset(0, -1);
 				}
 			}
 			// Drawn last so the text lies over the fill and the shadow.
-			e.Graphics.DrawString(e.Node.Text, font, new SolidBrush(foreColor), nodeRect, str);
+			using (SolidBrush fore = new SolidBrush(foreColor))
+				e.Graphics.DrawString(e.Node.Text, font, fore, nodeRect, str);
+			str.Dispose();
+			// The bold root font was made for this row alone.
+			if (e.Node.Level == 0 && !this._normalRoot)
+				font.Dispose();
 
 			// node image
 			if (this.ImageList != null)

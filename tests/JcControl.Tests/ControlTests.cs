@@ -22,8 +22,15 @@ public class ControlTests
         {
             JcTreeView tree = new JcTreeView();
             tree.Dock = DockStyle.Fill;
+            tree.ImageList = new ImageList();
+            Bitmap red = new Bitmap(16, 16);
+            using (Graphics g = Graphics.FromImage(red)) g.Clear(Color.Red);
+            tree.ImageList.Images.Add("red", red);
             TreeNode root = tree.Nodes.Add("Library");
             root.Nodes.Add("Books");
+            TreeNode byIndex = root.Nodes.Add("Books"), byKey = root.Nodes.Add("Books");
+            byIndex.ImageIndex = 0;
+            byKey.ImageKey = "red";
             root.Expand();
             form.Controls.Add(tree);
             form.Show();
@@ -36,6 +43,10 @@ public class ControlTests
             Color other = bitmap.GetPixel(tree.Width - 5, root.Nodes[0].Bounds.Top + 10);
             Assert.True(selected.B > selected.R + 50, selected.ToString());
             Assert.Equal(JcUtility.TreeViewBackgroundColor.ToArgb(), other.ToArgb());
+            // A node's image by key shifts its text as one by index does.
+            for (int x = 0; x < tree.Width; x++)
+                for (int y = 0; y < tree.ItemHeight; y++)
+                    Assert.Equal(bitmap.GetPixel(x, byIndex.Bounds.Top + y), bitmap.GetPixel(x, byKey.Bounds.Top + y));
         }
     }
 
