@@ -74,13 +74,13 @@ namespace JcControl
         /// </summary>
         public Label CreateLabel(string text)
         {
-            Label Label = new Label();
-            Label.AutoSize = true;
-            Label.BackColor = Color.Transparent;
-            Label.Text = text;
-            this.Controls.Add(Label);
+            Label label = new Label();
+            label.AutoSize = true;
+            label.BackColor = Color.Transparent;
+            label.Text = text;
+            this.Controls.Add(label);
 
-            return Label;
+            return label;
         }
 
         public LinkLabel CreateLinkLabel(string text)
