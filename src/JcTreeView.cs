@@ -102,10 +102,9 @@ namespace JcControl
 			Color foreColor = Color.Black;
 			Font font = e.Node.NodeFont;
 			if (font == null) font = this.Font;
-			Rectangle rect = e.Bounds;
 
 			// extent rect for indent
-			int indent = rect.X + this.Indent * e.Node.Level + 4;
+			int indent = e.Bounds.X + this.Indent * e.Node.Level + 4;
 			// Text starts 12 px past the indent, leaving room for the arrow, and 16 px more with
 			// an image. With X 0, Indent 19 and level 2, indent is 42 and the text starts at 54,
 			// or 70 with an image.
@@ -114,9 +113,9 @@ namespace JcControl
 				nodeRect = new Rectangle(indent + 12 + 16, e.Bounds.Top + 1, e.Bounds.Width, e.Bounds.Height);
 
 			// anti-aliasing
-			StringFormat str = new StringFormat();
-			str.LineAlignment = StringAlignment.Center;
-			str.FormatFlags = StringFormatFlags.NoWrap;
+			StringFormat stringFormat = new StringFormat();
+			stringFormat.LineAlignment = StringAlignment.Center;
+			stringFormat.FormatFlags = StringFormatFlags.NoWrap;
 
 			// node status
 			if ((e.State & TreeNodeStates.Selected) == TreeNodeStates.Selected)
@@ -141,7 +140,7 @@ namespace JcControl
 					foreColor = JcUtility.LightShadowColor;
 					nodeRect.Offset(0, 1);
 					using (SolidBrush shadow = new SolidBrush(JcUtility.DarkShadowColor))
-						e.Graphics.DrawString(e.Node.Text, font, shadow, nodeRect, str);
+						e.Graphics.DrawString(e.Node.Text, font, shadow, nodeRect, stringFormat);
 					nodeRect.Offset(0, -1);
 				}
 			}
@@ -155,14 +154,14 @@ namespace JcControl
 					foreColor = JcUtility.DarkShadowColor;
 					nodeRect.Offset(0, 1);
 					using (SolidBrush shadow = new SolidBrush(JcUtility.LightShadowColor))
-						e.Graphics.DrawString(e.Node.Text, font, shadow, nodeRect, str);
+						e.Graphics.DrawString(e.Node.Text, font, shadow, nodeRect, stringFormat);
 					nodeRect.Offset(0, -1);
 				}
 			}
 			// Drawn last so the text lies over the fill and the shadow.
 			using (SolidBrush fore = new SolidBrush(foreColor))
-				e.Graphics.DrawString(e.Node.Text, font, fore, nodeRect, str);
-			str.Dispose();
+				e.Graphics.DrawString(e.Node.Text, font, fore, nodeRect, stringFormat);
+			stringFormat.Dispose();
 			// The bold root font was made for this row alone.
 			if (e.Node.Level == 0 && !this._normalRoot)
 				font.Dispose();
