@@ -93,15 +93,15 @@ namespace JcControl
                 {
                     jcversion.Url = this._url;
                 }
-                string str = jcversion.CheckVersion(_config.BriefProduct, this._config.Language);
+                string reply = jcversion.CheckVersion(_config.BriefProduct, this._config.Language);
 
                 // The reply is expected as version#info#url. Fewer than three parts, an unparsable
                 // version or any service error falls into the empty catch, and nothing is shown.
-                string[] ss = str.Split('#');
+                string[] parts = reply.Split('#');
 
-                string ver = ss[0];
-                string info = ss[1];
-                string url = ss[2];
+                string ver = parts[0];
+                string info = parts[1];
+                string url = parts[2];
 
                 if (new Version(ver) > new Version(_config.Version))
                 {
