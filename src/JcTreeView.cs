@@ -103,7 +103,7 @@ namespace JcControl
 			Font font = e.Node.NodeFont;
 			if (font == null) font = this.Font;
 
-			// extent rect for indent
+			// indent of the node's level within the row
 			int indent = e.Bounds.X + this.Indent * e.Node.Level + 4;
 			// Text starts 12 px past the indent, leaving room for the arrow, and 16 px more with
 			// an image. With X 0, Indent 19 and level 2, indent is 42 and the text starts at 54,
